@@ -68,7 +68,7 @@ public class DockletTests
     }
 
     [Fact]
-    public void TimeChangeRedraws()
+    public void NewMinuteAndTimeChangeRedraw()
     {
         DigitalClock clock = new DigitalClock();
         DockletWindow window = Create(clock, IniFile(""), "Clock");
@@ -76,6 +76,16 @@ public class DockletTests
         clock.OnProcessMessage(window.Handle, 0x000F, IntPtr.Zero, IntPtr.Zero);
         Assert.Equal("stale", window.Label);
         clock.OnProcessMessage(window.Handle, 0x001E, IntPtr.Zero, IntPtr.Zero);
+        Assert.Equal(DateTime.Now.ToString("D"), window.Label);
+
+        // The shared timer redraws every clock when the next minute begins.
+        window.Label = "stale";
+        DateTime deadline = DateTime.Now.AddSeconds(65);
+        while (window.Label == "stale" && DateTime.Now < deadline)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(100);
+        }
         Assert.Equal(DateTime.Now.ToString("D"), window.Label);
     }
 
