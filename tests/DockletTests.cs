@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DigitalClockDocklet;
 using ObjectDock;
@@ -48,6 +49,10 @@ public class DockletTests
 
         window = Create(new DigitalClock(), IniFile("[Clock]\nHourFormat=<EMPTY>\n"), "Clock");
         Assert.Equal(3 * CellWidth, window.Overlay.Width);
+
+        // An hour alone is still an hour, not a standard format.
+        window = Create(new DigitalClock(), IniFile("[Clock]\nHourFormat=H\nMinuteFormat=<EMPTY>\nIncludeTimeSeparator=False\n"), "Clock");
+        Assert.Equal(DateTime.Now.ToString("%H").Length * CellWidth, window.Overlay.Width);
     }
 
     [Fact]
@@ -78,7 +83,11 @@ public class DockletTests
         clock.OnProcessMessage(window.Handle, 0x001E, IntPtr.Zero, IntPtr.Zero);
         Assert.Equal(DateTime.Now.ToString("D"), window.Label);
 
-        // The shared timer redraws every clock when the next minute begins.
+        // The shared timer redraws every clock when the next minute begins, but not a destroyed one.
+        DigitalClock destroyed = new DigitalClock();
+        DockletWindow gone = Create(destroyed, IniFile(""), "Clock");
+        destroyed.OnDestroy();
+        gone.Label = "stale";
         window.Label = "stale";
         DateTime deadline = DateTime.Now.AddSeconds(65);
         while (window.Label == "stale" && DateTime.Now < deadline)
@@ -86,7 +95,9 @@ public class DockletTests
             Application.DoEvents();
             System.Threading.Thread.Sleep(100);
         }
+        Application.DoEvents();
         Assert.Equal(DateTime.Now.ToString("D"), window.Label);
+        Assert.Equal("stale", gone.Label);
     }
 
     [Fact]
@@ -113,6 +124,37 @@ public class DockletTests
         Assert.True(lockedWhileShown);
         Assert.False(window.MouseEffectLocked);
         Assert.Equal(DateTime.Now.ToString("D"), window.Label);
+    }
+
+    [Fact]
+    public void ConfigureFromTheMenuAppliesWhatIsTyped()
+    {
+        DigitalClock clock = new DigitalClock();
+        TestWindow window = Create(clock, IniFile(""), "Clock");
+        window.Show();
+        Point point = new Point(10, 10);
+        Size size = window.ImageBounds.Size;
+        // In the dialog, open on the docklet's thread, a label format DateTime can't use, then OK.
+        Action typeAndAccept = delegate
+        {
+            Configure dialog = Application.OpenForms.OfType<Configure>().FirstOrDefault(form => form.Visible);
+            if (dialog == null)
+                return;
+            dialog.Controls.Find("txtLabelFormat", true)[0].Text = "x";
+            dialog.AcceptButton.PerformClick();
+        };
+        // While the menu is up, a click on its second item, Configure.
+        Action pickConfigure = delegate
+        {
+            window.BeginInvoke(typeAndAccept);   // runs in the dialog's own message loop
+            Cursor.Position = window.PointToScreen(point + (Size)window.ImageBounds.Location + new Size(20, 30));
+            window.Send(0x0201);
+            window.Send(0x0202);
+        };
+        window.BeginInvoke(pickConfigure);
+
+        clock.OnRightButtonClick(ref point, ref size);
+        Assert.Equal("x", window.Label);
     }
 
     [Fact]

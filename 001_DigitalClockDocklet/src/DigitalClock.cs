@@ -106,7 +106,9 @@ namespace DigitalClockDocklet
 		
 		public void OnDestroy()
 		{
-
+            // The shared timer would otherwise keep this docklet alive and redrawing after it is gone.
+            DigitalClockHelper.MinuteChanged -= new EventHandler(OnUpdateNow);
+            configDialog.Dispose();
 		}
 
 		public bool OnConfigure()
@@ -141,8 +143,9 @@ namespace DigitalClockDocklet
 
 		private void OnMenuConfigure(object sender, EventArgs e)
 		{
+            // Shown on the docklet's own thread, the one the dialog belongs to.
             if (!configDialog.Visible)
-                ThreadPool.QueueUserWorkItem(new WaitCallback(ShowConfig));
+                ShowConfig(null);
 		}
 
 		private void OnUpdateNow(object sender, EventArgs e)
@@ -174,32 +177,44 @@ namespace DigitalClockDocklet
         /// </summary>
         private void Update()
         {
-            // The caption is set on every call, even when the digits are unchanged.
-            docklet.Label = DateTime.Now.ToString(clockSettings.LabelFormat);
-            // With HH, mm and the separator on, 14:05 gives "14:05".
-            string time = DateTime.Now.ToString(clockSettings.TimeFormat);
-
-            if (lastTime != time)
+            // The timer calls this on pool threads while the docklet's thread may call it too.
+            lock (clockSettings)
             {
-                lastTime = time;
-                // repaint the overlaid image to display the current time 
-                Bitmap b = new Bitmap(DigitalClockHelper.Digits.ImageSize.Width * time.Length, DigitalClockHelper.Digits.ImageSize.Height);
-                using (Graphics g = Graphics.FromImage(b))
+                // The caption is set on every call, even when the digits are unchanged. A format that
+                // DateTime cannot use is shown as typed.
+                try
                 {
-                    int x = 0;
-                    for (int i = 0; i < time.Length; i++)
-                    {
-                        // ':' maps to image 10, the separator. Other characters map by their
-                        // offset from '0'. A space gives -16 and a letter gives more than 10, so
-                        // both are skipped, but x still advances and leaves a blank cell.
-                        int j =  time[i] == ':' ? 10 : time[i] - '0';
-                        if (j >= 0 && j <= 10)
-                            g.DrawImage(DigitalClockHelper.Digits.Images[j], x, 0);
-                        x += DigitalClockHelper.Digits.ImageSize.Width;
-                    }//for
+                    docklet.Label = DateTime.Now.ToString(clockSettings.LabelFormat);
                 }
+                catch (FormatException)
+                {
+                    docklet.Label = clockSettings.LabelFormat;
+                }
+                // With HH, mm and the separator on, 14:05 gives "14:05".
+                string time = DateTime.Now.ToString(clockSettings.TimeFormat);
 
-                docklet.Overlay = b;
+                if (lastTime != time)
+                {
+                    lastTime = time;
+                    // repaint the overlaid image to display the current time 
+                    Bitmap b = new Bitmap(DigitalClockHelper.Digits.ImageSize.Width * time.Length, DigitalClockHelper.Digits.ImageSize.Height);
+                    using (Graphics g = Graphics.FromImage(b))
+                    {
+                        int x = 0;
+                        for (int i = 0; i < time.Length; i++)
+                        {
+                            // ':' maps to image 10, the separator. Other characters map by their
+                            // offset from '0'. A space gives -16 and a letter gives more than 10, so
+                            // both are skipped, but x still advances and leaves a blank cell.
+                            int j =  time[i] == ':' ? 10 : time[i] - '0';
+                            if (j >= 0 && j <= 10)
+                                g.DrawImage(DigitalClockHelper.Digits.Images[j], x, 0);
+                            x += DigitalClockHelper.Digits.ImageSize.Width;
+                        }//for
+                    }
+
+                    docklet.Overlay = b;
+                }
             }
         }//method: Update();
 

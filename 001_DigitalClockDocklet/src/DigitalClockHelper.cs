@@ -69,8 +69,12 @@ namespace DigitalClockDocklet
                     {
                         if (File.Exists(Path.Combine(BaseDirectory, DigitImageFile)))
                         {
-                            Bitmap digitStrip = new Bitmap(Image.FromFile(Path.Combine(BaseDirectory, DigitImageFile)));
-                            InitializeImageList(digitStrip);
+                            // The copy is kept; the file's own image is released so the file is not held open.
+                            using (Image file = Image.FromFile(Path.Combine(BaseDirectory, DigitImageFile)))
+                            {
+                                Bitmap digitStrip = new Bitmap(file);
+                                InitializeImageList(digitStrip);
+                            }
                         }
                         else
                         {

@@ -58,6 +58,9 @@ namespace DigitalClockDocklet
             {
                 if (HourFormat == string.Empty && IncludeTimeSeparator)
                     return MinuteFormat + " ";
+                else if (!IncludeTimeSeparator && (HourFormat + MinuteFormat).Length == 1)
+                    // A lone "H", "h" or "m" would be read as a standard format; "%" keeps it custom.
+                    return "%" + HourFormat + MinuteFormat;
                 else
                     return HourFormat + (IncludeTimeSeparator ? ":" : "") + MinuteFormat;
             }

@@ -14,7 +14,9 @@ namespace ObjectDockSDK.Registration
             {
                 AppDomain domain = AppDomain.CurrentDomain;
                 // The handler must be attached before LoadFrom so a dependency on the helper
-                // library can be resolved while the plugin loads and registers.
+                // library can be resolved while the plugin loads and registers. It is attached once
+                // however many times this is called.
+                domain.AssemblyResolve -= new ResolveEventHandler(AssemblyResolve);
                 domain.AssemblyResolve += new ResolveEventHandler(AssemblyResolve);
 
                 Assembly assembly = Assembly.LoadFrom(path);
@@ -29,7 +31,7 @@ namespace ObjectDockSDK.Registration
             }
         }
 
-        private Assembly AssemblyResolve(Object sender, ResolveEventArgs args)
+        private static Assembly AssemblyResolve(Object sender, ResolveEventArgs args)
         {
 
             if (args.Name == "NetDockletHelper, Version=1.0.0.0, Culture=neutral, PublicKeyToken=c9fbd721cea0951b")

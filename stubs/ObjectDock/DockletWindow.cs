@@ -56,6 +56,19 @@ namespace ObjectDock
             TextRenderer.DrawText(e.Graphics, label, Font, new Rectangle(0, ImageBounds.Bottom, ClientSize.Width, 22), ForeColor);
         }
 
+        // As on Windows, a window disabled by a modal dialog takes no clicks; Mono delivers them anyway.
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            if (Enabled)
+                base.OnMouseClick(e);
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            if (Enabled)
+                base.OnMouseDoubleClick(e);
+        }
+
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
