@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObjectDockSDK;
 using ObjectDockSDK.Utils;
-using System.Threading;
 using System.Diagnostics;
 #endregion
 
@@ -145,7 +144,7 @@ namespace DigitalClockDocklet
 		{
             // Shown on the docklet's own thread, the one the dialog belongs to.
             if (!configDialog.Visible)
-                ShowConfig(null);
+                ShowConfig();
 		}
 
 		private void OnUpdateNow(object sender, EventArgs e)
@@ -160,8 +159,7 @@ namespace DigitalClockDocklet
         /// <summary>
         /// Displays the configuration dialog and updates the image accordingly.
         /// </summary>
-        /// <param name="obj"></param>
-        private void ShowConfig(object obj)
+        private void ShowConfig()
         {
             configDialog.SetSettings(clockSettings);
             if (configDialog.ShowDialog() == DialogResult.OK)

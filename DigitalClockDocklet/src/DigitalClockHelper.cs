@@ -196,7 +196,7 @@ namespace DigitalClockDocklet
                 // run the garbage collector - it doesn't do much unless it's around 1 minute interval
                 GC.Collect();
             }//if
-        }//OK
+        }
 
 
         #endregion

@@ -82,7 +82,7 @@ namespace DigitalClockDocklet
                 includeSeparator = iniReader.ReadBoolean(iniGroup, "IncludeTimeSeparator", true);
                 labelFormat = this.Filter(iniReader.ReadString(iniGroup, "LabelFormat", "D"));
             }
-        }//OK
+        }
 
 		public void SaveSettings(string iniFile, string iniGroup)
 		{
@@ -97,7 +97,7 @@ namespace DigitalClockDocklet
                 iniReader.Write(iniGroup, "IncludeTimeSeparator", includeSeparator);
                 iniReader.Write(iniGroup, "LabelFormat", this.Filter(labelFormat));
             }
-        }//OK
+        }
 
         // for debugging purposes only
         public override string ToString()
